@@ -10,6 +10,7 @@ public class ScoringScript : MonoBehaviour {
 	public static int BestScore;
 	public static int ClearedWaypoints;
 	public static int Life;
+	public static int Point;
 	public static bool GameOver;
 	public static bool ShowGameOverGUI;
 	public static bool ShowGameOverAgainGUI;
