@@ -239,7 +239,12 @@ public class GUI_Game : MonoBehaviour
 			if (ScoringScript.ShowGameOverGUI)
 			{	
 				
-				
+				// The ad lines start alternating once the game-over screen shows.
+				if (!StartedWatchAdStringLoop)
+				{
+					StartedWatchAdStringLoop = true;
+					StartCoroutine(WatchAdStringLoop());
+				}
 				
 				// Touch coordinates start at the bottom, so y > height/6 excludes the bottom strip
 				// that holds the arrow. Once rewarded, taps in that strip between the two corner
