@@ -18,7 +18,17 @@ public class LoadWaypoints : MonoBehaviour
         StartCoroutine(RandomStraightforward());
     }
     /// <summary>
-    /// Each loop places ten waypoints 50 units apart on z, so z runs 0..450. Integer Range excludes
+    /// Once the guide has reached every waypoint, the next ten go on from LastWaypointPosition.
+    /// </summary>
+    public virtual void Update()
+    {
+        if (GameObject.FindWithTag("Waypoint") == null)
+        {
+            LoadWaypointsFunction();
+        }
+    }
+    /// <summary>
+    /// Each call places ten waypoints 50 units apart on z (0..450 the first time). Integer Range excludes
     /// its maximum, so x steps are -50..49 and y steps are -25..24. The position after the last
     /// waypoint stays in the static field.
     /// </summary>
