@@ -60,6 +60,14 @@ public class GUI_Start : MonoBehaviour
         {
             InvertedControlsTexture = InvertedControls1Texture;
         }
+        SelectedModeFunction();
+    }
+    /// <summary>
+    /// Applies the saved mode: its name, text and icon colour, camera colour and icon. Start and
+    /// the mode button share it.
+    /// </summary>
+    public virtual void SelectedModeFunction()
+    {
         SelectedMode = PlayerPrefs.GetInt("SelectedMode");
         if (SelectedMode == 0)
         {
@@ -152,6 +160,20 @@ public class GUI_Start : MonoBehaviour
                 InvertedControlsTexture = InvertedControls0Texture;
             }
         }
+        // The mode icon mirrors the controls icon in the bottom-right corner. A click moves to the
+        // next mode, 3 going back to 0, and recolours the menu meteorite.
+        SelectModeButtonTextureGuiPosition = new Rect(Screen.width - Screen.height / 6, Screen.height - Screen.height / 6, Screen.height / 6, Screen.height / 6);
+        SelectModeButtoneGuiPosition = SelectModeButtonTextureGuiPosition;
+        GUI.DrawTexture(SelectModeButtonTextureGuiPosition, SelectModeButtonTexture);
+        if (GUI.Button(SelectModeButtoneGuiPosition, string.Empty, MyStyleCenter))
+        {
+            PlayerPrefs.SetInt("SelectedMode", (SelectedMode + 1) % 4);
+            SelectedModeFunction();
+            MeteoriteStart.GetComponent<SelectMaterial_Start>().SelectMaterial_StartFunction();
+        }
+        MyStyleCenter.fontSize = (int)(Screen.height / 22.5f);
+        MyStyleCenter.normal.textColor = TextAndIconColor;
+        GUI.Label(GuiPosition7, SelectedModeString, MyStyleCenter);
         if (Input.touchCount == 1)
         {
             if (Input.GetTouch(0).phase == TouchPhase.Began)
