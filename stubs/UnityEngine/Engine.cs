@@ -102,7 +102,7 @@ namespace UnityEngine
 			}
 		}
 
-		static GameObject Root(GameObject gameObject) => gameObject.transform.parent == null ? gameObject : Root(gameObject.transform.parent.gameObject);
+		internal static GameObject Root(GameObject gameObject) => gameObject.transform.parent == null ? gameObject : Root(gameObject.transform.parent.gameObject);
 
 		static void Erase(GameObject gameObject)
 		{
@@ -281,16 +281,7 @@ namespace UnityEngine
 		public static void Add(string path, GameObject asset)
 		{
 			assets[path] = asset;
-			foreach (GameObject gameObject in Engine.objects.ToArray())
-			{
-				for (Transform t = gameObject.transform; t != null; t = t.parent)
-				{
-					if (t.gameObject == asset)
-					{
-						Engine.objects.Remove(gameObject);
-					}
-				}
-			}
+			Engine.objects.RemoveAll(gameObject => Engine.Root(gameObject) == asset);
 		}
 
 		public static Object Load(string path, Type systemTypeInstance) => assets[path];
