@@ -8,6 +8,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using UnityEngine;
+using UnityEngine.Advertisements;
 using UnityEngine.SceneManagement;
 
 CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
@@ -74,4 +75,17 @@ for (string line; (line = Console.ReadLine()) != null;)
 		Console.WriteLine("  sound: " + sound);
 	}
 	AudioSource.started.Clear();
+	foreach (string placement in Advertisement.shown)
+	{
+		Console.WriteLine("  ad: " + placement);
+	}
+	Advertisement.shown.Clear();
+	if (Social.shown)
+	{
+		foreach ((string board, long best) in Social.scores)
+		{
+			Console.WriteLine("  leaderboard: " + board + " " + best);
+		}
+		Social.shown = false;
+	}
 }

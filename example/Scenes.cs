@@ -181,6 +181,8 @@ public static class Scenes
 		gui.MySkin = Skin();
 		gui.Camera = camera;
 		gui.ArrowTexture = new Texture { name = "Arrow" };
+		gui.LeaderboardTexture = new Texture { name = "Leaderboard" };
+		gui.WatchAdButtonTexture = new Texture { name = "WatchAd" };
 		gui.RotationArrowNormalLeft = new Texture { name = "RotationArrowNormalLeft" };
 		gui.RotationArrowNormalRight = new Texture { name = "RotationArrowNormalRight" };
 		gui.RotationArrowInvertedLeft = new Texture { name = "RotationArrowInvertedLeft" };

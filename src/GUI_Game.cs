@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.Advertisements;
 using System.Collections;
 
 [System.Serializable]
@@ -219,6 +220,29 @@ public class GUI_Game : MonoBehaviour
 						SceneManager.LoadScene(1);
 						
 				}
+				
+				// Bottom-right square, mirroring the arrow.
+				LeaderboardtextureGuiPosition = new Rect(Screen.width - Screen.height/6, Screen.height - Screen.height/6, Screen.height/6, Screen.height/6);
+				GUI.DrawTexture(LeaderboardtextureGuiPosition, LeaderboardTexture);
+				if (GUI.Button(LeaderboardtextureGuiPosition, "", MyStyleCenter))
+				{
+					Social.ShowLeaderboardUI();
+				}
+				
+				// The strip between the two corner squares, until the player is rewarded.
+				if (!AlreadyRewarded)
+				{
+					WatchAdButtonTextureGuiPosition = new Rect(Screen.height/6, Screen.height - Screen.height/6, Screen.width - Screen.height/6 * 2, Screen.height/6);
+					GUI.DrawTexture(WatchAdButtonTextureGuiPosition, WatchAdButtonTexture);
+					if (GUI.Button(WatchAdButtonTextureGuiPosition, "", MyStyleCenter))
+					{
+						Advertisement.Show("rewardedVideo", new ShowOptions { resultCallback = result => { if (result == ShowResult.Finished) RewardThePlayer(); } });
+					}
+				}
+				
+				MyStyleCenter.fontSize = (int)(Screen.height / 22.5f);
+				MyStyleCenter.normal.textColor = FontColor;
+				GUI.Label(GuiPosition7, WatchAdString, MyStyleCenter);
 			}
 	}
 	

@@ -192,6 +192,7 @@ public class ScoringScript : MonoBehaviour {
 
 
 	public virtual void SubmitScores() {
+		Social.ReportScore(Score, "BestScore", success => {});
 	}
 
 

@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using UnityEngine.Advertisements;
 using Xunit;
 
 public class GameTests
@@ -76,9 +77,10 @@ public class GameTests
 		Assert.Equal(saved, PlayerPrefs.GetInt("BestScore"));
 		Assert.Equal(new[] { "7" }, Play.Labels);
 		Play.Run(1.5f);
-		Assert.Equal(new[] { "7", "BEST " + saved, "GAME OVER", "PRESS X TO PLAY AGAIN" }, Play.Labels);
-		Assert.Equal(new[] { "Arrow" }, Play.Textures);
+		Assert.Equal(new[] { "7", "BEST " + saved, "GAME OVER", "PRESS X TO PLAY AGAIN", ">>> WATCH AD <<<" }, Play.Labels);
+		Assert.Equal(new[] { "Arrow", "Leaderboard", "WatchAd" }, Play.Textures);
 		Assert.Equal(0, Camera.cullingMask);
+		Assert.Equal(7, Social.scores["BestScore"]);
 	}
 
 	static void GameOver(bool rewarded = false)
@@ -89,7 +91,7 @@ public class GameTests
 		Play.Run(1.6f);
 		if (rewarded)
 		{
-			Play.Get<GUI_Game>("GUI").RewardThePlayer();
+			Play.Click(960, 990);
 		}
 	}
 
@@ -108,9 +110,12 @@ public class GameTests
 	}
 
 	[Fact]
-	public void AfterGameOverTheArrowIconGoesBackToTheMenu()
+	public void AfterGameOverTheCornerIconsOpenTheLeaderboardAndTheMenu()
 	{
 		GameOver();
+		Play.Click(1830, 990);
+		Assert.True(Social.shown);
+		Assert.Equal(2, Play.Scene);
 		Play.Click(90, 990);
 		Play.Run(0.1f);
 		Assert.Equal(1, Play.Scene);
@@ -130,16 +135,18 @@ public class GameTests
 	}
 
 	[Fact]
-	public void WatchAdLinesAlternateEverySecond()
+	public void WatchAdLinesAlternateEverySecondAndTheAdButtonRewards()
 	{
 		GameOver();
 		GUI_Game gui = Play.Get<GUI_Game>("GUI");
 		Assert.Equal(">>> WATCH AD <<<", gui.WatchAdString);
 		Play.Run(1);
 		Assert.Equal("TO SUPPORT THIS GAME", gui.WatchAdString);
-		gui.RewardThePlayer();
+		Play.Click(960, 990);
+		Assert.Equal(new[] { "rewardedVideo" }, Advertisement.shown);
 		Play.Run(1);
-		Assert.Contains(gui.WatchAdString, new[] { "THANKS FOR YOUR SUPPORT!", "MANY THANKS!", "GRATEFUL FOR YOUR SUPPORT!", "THANKS A MILLION!", "THANK YOU KINDLY!" });
+		Assert.DoesNotContain("WatchAd", Play.Textures);
+		Assert.Contains(Play.Labels.Last(), new[] { "THANKS FOR YOUR SUPPORT!", "MANY THANKS!", "GRATEFUL FOR YOUR SUPPORT!", "THANKS A MILLION!", "THANK YOU KINDLY!" });
 	}
 
 	[Fact]

@@ -25,6 +25,10 @@ static class Play
 		Scenes.keyboardControl = keyboard;
 		// Statics that only a coroutine of an earlier scene would have cleared.
 		ControlScript.ShowHowMuchScoreDouble = ControlScript.ShowHowMuchScoreSingle = ControlScript.SlowDown = false;
+		// What the ad and leaderboard stand-ins kept from earlier tests.
+		UnityEngine.Advertisements.Advertisement.shown.Clear();
+		Social.scores.Clear();
+		Social.shown = false;
 		SceneManager.sceneBuilder = Scenes.Build;
 		SceneManager.LoadScene(index);
 		Engine.Frame();
