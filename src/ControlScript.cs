@@ -382,6 +382,7 @@ public class ControlScript : MonoBehaviour
 		
 		yield return new WaitForSeconds (1.5f);
 		SlowDown = false;
+		AlreadySlowingDown = false;
 		
 	}
 	

@@ -252,6 +252,7 @@ public class GUI_Game : MonoBehaviour
 	{
 		yield return new WaitForSeconds(3);
 		ShowDirectionArrows = false;
+		AlreadyShowingDirectionArrows = false;
 	}
 	
 	

@@ -80,6 +80,9 @@ public class FlightTests
 		Assert.Equal(0.75f, Play.Get<AudioSource>("StartSound").pitch);
 		Play.Run(1.4f);
 		Assert.False(ControlScript.SlowDown);
+		ControlScript.SlowDown = true;
+		Play.Run(1.6f);
+		Assert.False(ControlScript.SlowDown);
 	}
 
 	[Theory]

@@ -165,6 +165,9 @@ public class GameTests
 		Play.Run(0.2f);
 		Assert.False(GUI_Game.ShowDirectionArrows);
 		Assert.DoesNotContain(" <", Play.Labels);
+		GUI_Game.ShowDirectionArrows = true;
+		Play.Run(3.1f);
+		Assert.False(GUI_Game.ShowDirectionArrows);
 		Play.Get<GUI_Game>("GUI").ShowTestGUI = true;
 		Play.Run(0.1f);
 		Assert.Equal(Enumerable.Range(1, 7).Select(i => "GuiPosition" + i), Play.Labels.Take(7));
