@@ -99,23 +99,18 @@ public class ControlScript : MonoBehaviour
 	public virtual void FixedUpdate () 
 	{
 
-		Vector3 later = new Vector3();
-		
 		Vector3 euler;
-		Vector3 euler2; 
 		
 		euler = transform.eulerAngles; 
-		euler2 = transform.position;
 		
 		
 		
 		//Find Closest Waypoint
 
-		GameObject[] AllWaypoints = null;
 		// FollowerScript retags Waypoints as uncleared and OnTriggerEnter retags them as cleared,
 		// so only checkpoints the guide has marked and the player has not yet reached are
 		// candidates.
-		AllWaypoints = GameObject.FindGameObjectsWithTag("Checkpoint uncleared");
+		GameObject[] AllWaypoints = GameObject.FindGameObjectsWithTag("Checkpoint uncleared");
 		GameObject closest = null; 
 		// Squared distances keep the same order as real distances without a square root.
 		float distance = Mathf.Infinity; 
@@ -140,15 +135,8 @@ public class ControlScript : MonoBehaviour
 		
 		if(target != null)
 		{
-			later = target.position;
-			
-			Vector3 test;
-			test = new Vector3(later.x, target.position.y, target.position.z);
-
-			
-			
 			// Grab the direction
-			Vector3 direction = test - transform.position;
+			Vector3 direction = target.position - transform.position;
 			
 			// Fetch this frame's travel amount
 			float singleStep = RotationSpeed * Time.deltaTime;
@@ -314,20 +302,17 @@ public class ControlScript : MonoBehaviour
 		// is kept.
 		if (ScoringScript.Life == 2)
 		{
-			float euler3 = euler.z;
-			Vector3 euler4 = myTransform.eulerAngles;
-			euler4.z = euler3;
-			myTransform.eulerAngles = euler4;
+			Vector3 currentEuler = myTransform.eulerAngles;
+			currentEuler.z = euler.z;
+			myTransform.eulerAngles = currentEuler;
 		}
 		
 		// With one life, roll is forced back to 0 every step.
 		if (ScoringScript.Life == 1)
 		{
-			int euler5 = 0;
-			
-			Vector3 euler6 = myTransform.eulerAngles;
-			euler6.z = euler5;
-			myTransform.eulerAngles = euler6;
+			Vector3 currentEuler = myTransform.eulerAngles;
+			currentEuler.z = 0;
+			myTransform.eulerAngles = currentEuler;
 		}
 		
 		
