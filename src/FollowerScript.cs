@@ -13,7 +13,7 @@ public class FollowerScript : MonoBehaviour
 	
 	private Transform target;
 	
-	object CanLoadPoint;
+	bool CanLoadPoint;
 	
 	public GameObject FollowerTrail;
 
@@ -40,10 +40,9 @@ public class FollowerScript : MonoBehaviour
 		
 		//Find Closest Waypoint
 
-		GameObject[] AllWaypoints = null;
 		// Touched Waypoints are retagged, so only Waypoints the guide has not yet reached are
 		// candidates.
-		AllWaypoints = GameObject.FindGameObjectsWithTag("Waypoint");
+		GameObject[] AllWaypoints = GameObject.FindGameObjectsWithTag("Waypoint");
 		GameObject closest = null; 
 		float distance = Mathf.Infinity; 
 		Vector3 position = transform.position;

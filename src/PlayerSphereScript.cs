@@ -90,8 +90,7 @@ public class PlayerSphereScript : MonoBehaviour
         checkpointsUncleared = GameObject.FindGameObjectsWithTag("Checkpoint uncleared");
         foreach (GameObject checkpointUncleared in checkpointsUncleared)
         {
-            int RightOrLeftGate = 0;
-            RightOrLeftGate = UnityEngine.Random.Range(0, 2);
+            int RightOrLeftGate = UnityEngine.Random.Range(0, 2);
             if (RightOrLeftGate == 0)
             {
                 checkpointUncleared.gameObject.transform.GetChild(0).GetChild(0).gameObject.active = true;

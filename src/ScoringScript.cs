@@ -176,8 +176,7 @@ public class ScoringScript : MonoBehaviour {
 		ControlScript.PlayerSpeed=0;
 		BackgroundMusic.Stop();
 		CenterMeteorite.active=false;
-		Animation CameraGameOverAnim=null;
-		CameraGameOverAnim=CameraGameObject.GetComponent<Animation>();
+		Animation CameraGameOverAnim=CameraGameObject.GetComponent<Animation>();
 		CameraGameOverAnim.Play("CameraGameOverAnim");
 		BestScore=PlayerPrefs.GetInt("BestScore");
 		if (Score>BestScore) {
