@@ -31,7 +31,7 @@ public class GUI_Start : MonoBehaviour
     public Texture SelectModeButtonTexture2;
     public Texture SelectModeButtonTexture3;
     Rect SelectModeButtonTextureGuiPosition;
-    Rect SelectModeButtoneGuiPosition;
+    Rect SelectModeButtonGuiPosition;
     public GameObject MeteoriteStart;
     public Color TextAndIconColor;
     public Camera Camera;
@@ -163,9 +163,9 @@ public class GUI_Start : MonoBehaviour
         // The mode icon mirrors the controls icon in the bottom-right corner. A click moves to the
         // next mode, 3 going back to 0, and recolours the menu meteorite.
         SelectModeButtonTextureGuiPosition = new Rect(Screen.width - Screen.height / 6, Screen.height - Screen.height / 6, Screen.height / 6, Screen.height / 6);
-        SelectModeButtoneGuiPosition = SelectModeButtonTextureGuiPosition;
+        SelectModeButtonGuiPosition = SelectModeButtonTextureGuiPosition;
         GUI.DrawTexture(SelectModeButtonTextureGuiPosition, SelectModeButtonTexture);
-        if (GUI.Button(SelectModeButtoneGuiPosition, string.Empty, MyStyleCenter))
+        if (GUI.Button(SelectModeButtonGuiPosition, string.Empty, MyStyleCenter))
         {
             PlayerPrefs.SetInt("SelectedMode", (SelectedMode + 1) % 4);
             SelectedModeFunction();
