@@ -27,7 +27,7 @@ public class SmoothFollow : MonoBehaviour {
 	/// </summary>
 	public virtual void  LateUpdate () {
 		// Unity's bool conversion is false for a destroyed target as well as for null.
-		if (!(bool)target) {
+		if (!target) {
 			return;
 		}
 		float wantedRotationAngle=target.eulerAngles.y;
@@ -39,9 +39,8 @@ public class SmoothFollow : MonoBehaviour {
 		Quaternion currentRotation=Quaternion.Euler(0, currentRotationAngle, 0);
 		transform.position=target.position;
 		transform.position=transform.position-currentRotation*Vector3.forward*distance;
-		float currentHeight2=currentHeight;
 		Vector3 tempPos=transform.position;
-		tempPos.y=currentHeight2;
+		tempPos.y=currentHeight;
 		transform.position=tempPos;
 		transform.LookAt(target);
 	}

@@ -26,11 +26,11 @@ public class SpawnInCircleMeteoroids : MonoBehaviour {
 	void InstantiateCircle() {
 		float angleUsingPieceCount=(360f/pieceCount);
 		for (int i=0; i<pieceCount; i++) {
-			Quaternion quaternion1=Quaternion.AngleAxis(i*angleUsingPieceCount, Vector3.forward);
-			Vector3 onCirclePosition=(quaternion1)*Vector3.up;
+			Quaternion rotation=Quaternion.AngleAxis(i*angleUsingPieceCount, Vector3.forward);
+			Vector3 onCirclePosition=rotation*Vector3.up;
 			centerPos.z=gameObject.transform.position.z+UnityEngine.Random.Range(-25, 25);
-			Vector3 instantiatePosition=centerPos+(onCirclePosition)*radius;
-			GameObject go=Instantiate(prefab, instantiatePosition, quaternion1) as GameObject;
+			Vector3 instantiatePosition=centerPos+onCirclePosition*radius;
+			GameObject go=Instantiate(prefab, instantiatePosition, rotation);
 			// Parenting keeps the ring moving with the spawner.
 			go.transform.SetParent(gameObject.transform);
 		}
@@ -43,11 +43,11 @@ public class SpawnInCircleMeteoroids : MonoBehaviour {
 	void InstantiateCircle2() {
 		float angleUsingPieceCount=(360f/pieceCount);
 		for (int i=0; i<pieceCount; i++) {
-			Quaternion quaternion1=Quaternion.AngleAxis(i*angleUsingPieceCount, Vector3.forward);
-			Vector3 onCirclePosition=(quaternion1)*Vector3.up;
+			Quaternion rotation=Quaternion.AngleAxis(i*angleUsingPieceCount, Vector3.forward);
+			Vector3 onCirclePosition=rotation*Vector3.up;
 			centerPos.z=gameObject.transform.position.z+UnityEngine.Random.Range(-25, 25);
-			Vector3 instantiatePosition=centerPos+(onCirclePosition)*radius*2;
-			GameObject go=Instantiate(prefab, instantiatePosition, quaternion1) as GameObject;
+			Vector3 instantiatePosition=centerPos+onCirclePosition*radius*2;
+			GameObject go=Instantiate(prefab, instantiatePosition, rotation);
 			go.transform.SetParent(gameObject.transform);
 		}
 	}

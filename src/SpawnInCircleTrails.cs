@@ -22,10 +22,10 @@ public class SpawnInCircleTrails : MonoBehaviour {
 	void InstantiateCircle() {
 		float angleUsingPieceCount=(360f/pieceCount);
 		for (int i=0; i<pieceCount; i++) {
-			Quaternion quaternion1=Quaternion.AngleAxis(i*angleUsingPieceCount, Vector3.forward);
-			Vector3 onCirclePosition=(quaternion1)*Vector3.up;
-			Vector3 instantiatePosition=centerPos+(onCirclePosition)*radius;
-			GameObject go=Instantiate(prefab, instantiatePosition, quaternion1) as GameObject;
+			Quaternion rotation=Quaternion.AngleAxis(i*angleUsingPieceCount, Vector3.forward);
+			Vector3 onCirclePosition=rotation*Vector3.up;
+			Vector3 instantiatePosition=centerPos+onCirclePosition*radius;
+			GameObject go=Instantiate(prefab, instantiatePosition, rotation);
 			go.transform.SetParent(gameObject.transform);
 		}
 	}
