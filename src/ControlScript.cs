@@ -99,9 +99,7 @@ public class ControlScript : MonoBehaviour
 	public virtual void FixedUpdate () 
 	{
 
-		Vector3 euler;
-		
-		euler = transform.eulerAngles; 
+		Vector3 euler = transform.eulerAngles; 
 		
 		
 		

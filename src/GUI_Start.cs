@@ -1,13 +1,14 @@
 using UnityEngine;
+using UnityEngine.SceneManagement;
 [System.Serializable]
 public class GUI_Start : MonoBehaviour
 {
     public bool ShowTestGUI;
-    public UnityEngine.GUISkin MySkin;
-    public UnityEngine.GUIStyle MyStyleCenter;
-    public UnityEngine.GUIStyle MyStyleLeft;
-    public UnityEngine.GUIStyle MyStyleRight;
-    public UnityEngine.Color FontColor;
+    public GUISkin MySkin;
+    public GUIStyle MyStyleCenter;
+    public GUIStyle MyStyleLeft;
+    public GUIStyle MyStyleRight;
+    public Color FontColor;
     Rect GuiPosition;
     Rect GuiPosition1;
     Rect GuiPosition2;
@@ -182,18 +183,18 @@ public class GUI_Start : MonoBehaviour
                 // icon sits, do not start play.
                 if (Input.GetTouch(0).position.y > Screen.height / 6)
                 {
-                    UnityEngine.SceneManagement.SceneManager.LoadScene(2);
+                    SceneManager.LoadScene(2);
                 }
             }
         }
         if (Input.GetKeyDown("space") || Input.GetKeyDown(KeyCode.Return))
         {
-            UnityEngine.SceneManagement.SceneManager.LoadScene(2);
+            SceneManager.LoadScene(2);
         }
         // GetKey fires on every frame the key is held, unlike the GetKeyDown checks above.
         if (Input.GetKey(KeyCode.KeypadEnter))
         {
-            UnityEngine.SceneManagement.SceneManager.LoadScene(2);
+            SceneManager.LoadScene(2);
         }
     }
 }

@@ -15,11 +15,11 @@ public class PlayerMeteoroidScript : MonoBehaviour
     {
         if (ScoringScript.Life == 2)
         {
-            myTransform.Rotate(UnityEngine.Vector3.right * Time.deltaTime * ControlScript.PlayerSpeed * 3);
+            myTransform.Rotate(Vector3.right * Time.deltaTime * ControlScript.PlayerSpeed * 3);
         }
         if (ScoringScript.Life == 1)
         {
-            myTransform.Rotate(UnityEngine.Vector3.right * Time.deltaTime * ControlScript.PlayerSpeed * 3 * ControlScript.IncreasedSpeedFactor);
+            myTransform.Rotate(Vector3.right * Time.deltaTime * ControlScript.PlayerSpeed * 3 * ControlScript.IncreasedSpeedFactor);
         }
     }
 }
