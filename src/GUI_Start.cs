@@ -164,9 +164,8 @@ public class GUI_Start : MonoBehaviour
         // The mode icon mirrors the controls icon in the bottom-right corner. A click moves to the
         // next mode, 3 going back to 0, and recolours the menu meteorite.
         SelectModeButtonTextureGuiPosition = new Rect(Screen.width - Screen.height / 6, Screen.height - Screen.height / 6, Screen.height / 6, Screen.height / 6);
-        SelectModeButtonGuiPosition = SelectModeButtonTextureGuiPosition;
         GUI.DrawTexture(SelectModeButtonTextureGuiPosition, SelectModeButtonTexture);
-        if (GUI.Button(SelectModeButtonGuiPosition, string.Empty, MyStyleCenter))
+        if (GUI.Button(SelectModeButtonTextureGuiPosition, string.Empty, MyStyleCenter))
         {
             PlayerPrefs.SetInt("SelectedMode", (SelectedMode + 1) % 4);
             SelectedModeFunction();
